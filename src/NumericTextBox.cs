@@ -13,7 +13,7 @@ namespace PelnoTia
     /// pastes are replaced in WndProc by the parsed and rounded value, and Number is re-read from
     /// the text on every KeyUp.
     /// </summary>
-    internal class NumericTextBox : System.Windows.Forms.TextBox
+    public class NumericTextBox : System.Windows.Forms.TextBox
     {
         private System.ComponentModel.IContainer components;
 

@@ -4,7 +4,7 @@ using PelnoTia.Properties;
 using System.Windows.Forms;
 using System.Reflection;
 using System.ComponentModel;
-using IDTypeValidation;
+using static PelnoTia.IDTypeValidation;
 
 namespace PelnoTia
 {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Reflection;
 using System.ComponentModel;
-using IDTypeValidation;
+using static PelnoTia.IDTypeValidation;
 
 namespace PelnoTia
 {
