@@ -324,13 +324,13 @@ namespace PelnoTia
 			string id;
 			if (IDTypeValidation.Validate(this.Text, SLNrType, out id))
 			{
-				HandleInputChangedValidity(true);
 				slNr = this.Text;
+				HandleInputChangedValidity(true);
 			}
 			else
 			{
-				HandleInputChangedValidity(false);
 				slNr = "";
+				HandleInputChangedValidity(false);
 			}
 		}
 

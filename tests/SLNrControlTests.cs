@@ -21,12 +21,15 @@ namespace PelnoTia.Tests
         public void TypingRefusesKeysTheTypeCannotTakeAndRaisesValidWithTheNumber()
         {
             control.SLNrType = EIDType.CprNr;
+            string slNrInHandler = null;
+            control.InputChangedToValid += (sender, e) => slNrInHandler = control.SLNr;
 
             Keyboard.Type(box, "a-010190--1238");
 
             Assert.Equal("010190-1238", box.Text);
             Assert.True(control.IsValidSLNr());
             Assert.Equal("010190-1238", control.SLNr);
+            Assert.Equal("010190-1238", slNrInHandler);
 
             Keyboard.Type(box, "9");
             Assert.Equal("010190-1238", box.Text);
