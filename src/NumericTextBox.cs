@@ -249,6 +249,7 @@ namespace PelnoTia
             }
             catch (COMException)
             {
+                base.WndProc(ref m);
                 return;
             }
 
@@ -258,7 +259,7 @@ namespace PelnoTia
             {
                 case WndProcRelatedConstants.WM_KEYDOWN:
                     // Ctrl and V arrive as separate WM_KEYDOWN messages. ctrlDown remembers Ctrl
-                    // between them until its WM_KEYUP.
+                    // between them until its WM_KEYUP or until the box loses focus.
                     if ((int)m.WParam == WndProcRelatedConstants.VK_CONTROL)
                     {
                         if (ctrlDown == false)
@@ -283,6 +284,10 @@ namespace PelnoTia
                     {
                         ctrlDown = false;
                     }
+                    break;
+
+                case WndProcRelatedConstants.WM_KILLFOCUS:
+                    ctrlDown = false;
                     break;
 
                 case WndProcRelatedConstants.WM_PASTE:
@@ -324,6 +329,7 @@ namespace PelnoTia
                 double aNumberD1 = double.Parse(text1);
                 this.number = aNumberD1;
 
+                ValidateMinusSign();
                 ValidateDecimals();
             }
             catch (Exception)
@@ -391,13 +397,13 @@ namespace PelnoTia
 
         /// <summary>
         /// The text is re-parsed after every key release so that Number follows what is typed.
-        /// Empty text reads as 0.
+        /// Empty text, or a sign or separator with no digit yet, reads as 0.
         /// </summary>
         private void NumericTextBox_KeyUp(object sender, KeyEventArgs e)
         {
             try
             {
-                if (Text.Length > 0)
+                if (Text.Trim(minusSign, decimalSeparator).Length > 0)
                 {
                     number = double.Parse(Text);
                 }
@@ -408,8 +414,7 @@ namespace PelnoTia
             }
             catch (FormatException exc)
             {
-                // Text that does not parse, such as a lone "-", sets number to -1 and shows the
-                // exception.
+                // Other text that does not parse sets number to -1 and shows the exception.
                 number = -1;
                 ExceptionMessageBox.Show(exc);
             }

@@ -143,6 +143,7 @@ namespace PelnoTia
 			}
 			catch (System.Runtime.InteropServices.COMException)
 			{
+				base.WndProc(ref m);
 				return;
 			}
 			
@@ -150,7 +151,8 @@ namespace PelnoTia
 			switch (m.Msg)
 			{
 				// Key-down (0x100) tracks Control (0x11) and, while it is held, takes over Ctrl+V
-				// (0x56). Key-up (0x101) clears the flag. Paste (0x302) is also routed to SetText.
+				// (0x56). Key-up (0x101) and losing focus (0x8) clear the flag. Paste (0x302) is also
+				// routed to SetText.
 				case 0x100:
 					if (m.WParam == (IntPtr)0x11)
 					{
@@ -167,6 +169,9 @@ namespace PelnoTia
 					{
 						ctrlDown = false;
 					}
+					break;
+				case 0x8:
+					ctrlDown = false;
 					break;
 				case 0x302:
 					SetText((string)iData.GetData(DataFormats.Text));

@@ -14,6 +14,8 @@ namespace PelnoTia
         public const int WM_KEYDOWN = 0x100;
         public const int WM_KEYUP = 0x101;
 
+        public const int WM_KILLFOCUS = 0x0008;
+
         public const int WM_RBUTTONDOWN = 0x0204; // displays a context menum, in excess of Ctrl + V wich is lesser significant to our needs with respect to validation of input
 
         public const int WM_PASTE = 0x0302;

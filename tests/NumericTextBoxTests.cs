@@ -21,6 +21,16 @@ namespace PelnoTia.Tests
         [Fact]
         public void KeyPressTakesOnlyWhatKeepsANumber()
         {
+            // A lone sign is a number begun, not an error. The timer ticks only while a dialog
+            // holds the test, and closes it.
+            System.Windows.Forms.Timer closeDialog = new System.Windows.Forms.Timer();
+            closeDialog.Tick += (sender, e) => Application.OpenForms[Application.OpenForms.Count - 1].Close();
+            closeDialog.Start();
+            Keyboard.Type(box, "-");
+            closeDialog.Stop();
+            Assert.Equal(0, box.Number);
+            box.Clear();
+
             Keyboard.Type(box, "1-2a.3.45");
             Assert.Equal("12.34", box.Text);
             Assert.Equal(12.34, box.Number);
@@ -62,6 +72,11 @@ namespace PelnoTia.Tests
 
             Keyboard.Paste(box, "x1");
             Assert.Equal("2.35", box.Text);
+
+            box.NegativeIsAllowed = false;
+            Keyboard.Paste(box, "-4");
+            Assert.Equal("4", box.Text);
+            Assert.Equal(4, box.Number);
         }
     }
 }
