@@ -150,30 +150,29 @@ namespace PelnoTia
 			bool isHandled = false;
 			switch (m.Msg)
 			{
-				// Key-down (0x100) tracks Control (0x11) and, while it is held, takes over Ctrl+V
-				// (0x56). Key-up (0x101) and losing focus (0x8) clear the flag. Paste (0x302) is also
-				// routed to SetText.
-				case 0x100:
-					if (m.WParam == (IntPtr)0x11)
+				// Key-down tracks Control and, while it is held, takes over Ctrl+V. Key-up and losing
+				// focus clear the flag. Paste is also routed to SetText.
+				case WndProcRelatedConstants.WM_KEYDOWN:
+					if (m.WParam == (IntPtr)WndProcRelatedConstants.VK_CONTROL)
 					{
 						ctrlDown = true;
 					}
-					else if (ctrlDown && m.WParam == (IntPtr)0x56)
+					else if (ctrlDown && m.WParam == (IntPtr)WndProcRelatedConstants.LETTER_V)
 					{
 						SetText((string)iData.GetData(DataFormats.Text));
 						isHandled = true;
 					}
 					break;
-				case 0x101:
-					if(m.WParam == (IntPtr)0x11)
+				case WndProcRelatedConstants.WM_KEYUP:
+					if(m.WParam == (IntPtr)WndProcRelatedConstants.VK_CONTROL)
 					{
 						ctrlDown = false;
 					}
 					break;
-				case 0x8:
+				case WndProcRelatedConstants.WM_KILLFOCUS:
 					ctrlDown = false;
 					break;
-				case 0x302:
+				case WndProcRelatedConstants.WM_PASTE:
 					SetText((string)iData.GetData(DataFormats.Text));
 					isHandled = true;
 					break;

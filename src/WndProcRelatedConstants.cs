@@ -2,7 +2,7 @@ namespace PelnoTia
 {
     /// <summary>
     /// Win32 message numbers and virtual-key codes matched against Message.Msg and WParam in
-    /// NumericTextBox.WndProc.
+    /// NumericTextBox.WndProc and SLTextBox.WndProc.
     /// </summary>
     class WndProcRelatedConstants
     {
