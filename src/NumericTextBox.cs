@@ -325,9 +325,7 @@ namespace PelnoTia
         {
             try
             {
-                string text1 = text;
-                double aNumberD1 = double.Parse(text1);
-                this.number = aNumberD1;
+                this.number = double.Parse(text);
 
                 ValidateMinusSign();
                 ValidateDecimals();
@@ -342,7 +340,7 @@ namespace PelnoTia
 
         public void SetValue(int value)
         {
-            number = (double)value;
+            number = value;
             ValidateDecimals();
         }
 
@@ -356,7 +354,7 @@ namespace PelnoTia
         {
             // Backspace, char 8, passes unfiltered, so deleting is always allowed, including
             // deleting the sign or the separator.
-            if ((int)e.KeyChar == 8)
+            if (e.KeyChar == 8)
             {
                 // backspace~
                 return;

@@ -200,7 +200,7 @@ namespace PelnoTia
 		{
 			try
 			{
-				string newText = (string)Clipboard.GetText();
+				string newText = Clipboard.GetText();
 				string converted;
 				if (IDTypeValidation.Validate(newText, SLNrType, out converted))
 				{
