@@ -253,7 +253,7 @@ namespace PelnoTia
                 return;
             }
 
-            bool isCtrlVDown = false;
+            bool isHandled = false;
 
             switch (m.Msg)
             {
@@ -275,7 +275,7 @@ namespace PelnoTia
 
                         SetValue((string)iData.GetData(DataFormats.Text));
 
-                        isCtrlVDown = true;
+                        isHandled = true;
                     }
                     break;
 
@@ -295,7 +295,7 @@ namespace PelnoTia
                     // path as Ctrl+V.
                     SetValue((string)iData.GetData(DataFormats.Text));
 
-                    isCtrlVDown = true;
+                    isHandled = true;
 
                     break;
 
@@ -306,7 +306,7 @@ namespace PelnoTia
             // Swallowing the message keeps the raw clipboard text out of the box. The whole text
             // is replaced by the parsed value, or left unchanged when the clipboard text is not a
             // number.
-            if (isCtrlVDown == true)
+            if (isHandled == true)
             {
                 // No need to handle now, because user is trying to past some value.
                 m.Result = new System.IntPtr(0);
